@@ -60,9 +60,9 @@ namespace 座標変換3D
 
 			P = VR.o + d1 * VR.d;
 
-			// Adding 2t moves to the farther root, used when the near one is behind the eye or
-			// outside the ±120 cube.
-			if (d1 < 0 || P.X < -120 || 120 < P.X || P.Y < -120 || 120 < P.Y || P.Z < -120 || 120 < P.Z) d1 += 2 * t; //視線の先にぶつからないならほかの交点を調べる
+			// Adding 2t moves to the farther root, used when the near one is within Scene's 0.5
+			// margin (a refracted ray's own start point), behind the eye or outside the ±120 cube.
+			if (d1 <= 0.5f || P.X < -120 || 120 < P.X || P.Y < -120 || 120 < P.Y || P.Z < -120 || 120 < P.Z) d1 += 2 * t; //視線の先にぶつからないならほかの交点を調べる
 
 			P = VR.o + d1 * VR.d;
 

@@ -6,7 +6,7 @@ namespace 座標変換3D
     public class Scene : Attri
     {
         const int MAX_OBJ = 1024;
-        const int WALL = 16, BALL = 32, CSGM = 48, FREE = 64;
+        internal const int WALL = 16, BALL = 32, CSGM = 48, FREE = 64;
         const int BVOL = 240;
         const float 交点なし = 1e+8f;
 
@@ -77,6 +77,8 @@ namespace 座標変換3D
                     hh = obj[i].w.hit(VR, ref p, ref n);
                 else if (obj[i].type == BALL)
                     hh = obj[i].b.hit(VR, ref p, ref n);
+                else if (obj[i].type == CSGM)
+                    hh = obj[i].cs.hit(VR, ref p, ref n);
                 /* 交点の評価 */
                 if (hh > 0.5 && hh < h)
                 {
@@ -98,6 +100,8 @@ namespace 座標変換3D
                     hh = obj[i].w.hit(VR, ref p, ref n);
                 else if (obj[i].type == BALL)
                     hh = obj[i].b.hit(VR, ref p, ref n);
+                else if (obj[i].type == CSGM)
+                    hh = obj[i].cs.hit(VR, ref p, ref n);
                 /* 交点の評価 */
                 if (hh > 0.5 && hh < L - 0.5)
                     if (obj[i].att.kn <= 0)
@@ -134,6 +138,8 @@ namespace 座標変換3D
 
         public Color color(Ray VR, Point L0, int rn)
         {
+            if (!md && rn > 1)
+                rn = 1;
             return color(VR, ref L0, ref rn, 1);
         }
 
