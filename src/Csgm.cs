@@ -20,7 +20,7 @@ namespace 座標変換3D
         public float hit(Ray VR, ref Point P, ref Point N)
         {
             Point p = null, n = null;
-            if (bv != null && bv.r > 0 && bv.hit(VR, ref p, ref n) >= 交点なし)
+            if (bv.r > 0 && bv.hit(VR, ref p, ref n) >= 交点なし)
                 return 交点なし;
             float h = 交点なし;
             foreach (Hyper a in s)

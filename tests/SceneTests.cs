@@ -93,6 +93,7 @@ namespace 座標変換3D
             b.regist(new Csgm(Sphere(0, 20)), glass);
             foreach (Scene sc in new[] { a, b })
                 sc.regist(new Wall(new Point(0, 0, -50), new Point(0, 0, 1)), new Attri(Color.Green, 0.8f, 0, 0, 0, 0));
+            Assert.Equal(20, new Ball(o, 10).hit(new Ray(new Point(0, 0, 10), new Point(0, 0, -1)), ref P, ref N));
             Point L0 = new Point(30, 60, 100);
             Assert.Equal(a.color(Down(8, 2), L0, 6), b.color(Down(8, 2), L0, 6));
         }
