@@ -47,6 +47,7 @@ namespace 座標変換3D
             Ray r = new Ray(o, new Point(0, 0, 1));
             Assert.Equal(1, sc.trans(r, 100));
             sc.regist(new Ball(new Point(0, 0, 50), 10), new Attri(Color.Red, 1, 0, 0.25f, 0.75f, 1.5f));
+            sc.regist(new Csgm(Sphere(100, 5)), new Attri(Color.Red, 1, 0, 0, 0, 0));
             Assert.Equal(0.75f, sc.trans(r, 100));
             sc.regist(new Ball(new Point(0, 0, 80), 5), new Attri(Color.Red, 1, 0, 0, 0, 0));
             Assert.Equal(0, sc.trans(r, 100));
