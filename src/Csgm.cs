@@ -26,7 +26,7 @@ namespace 座標変換3D
             foreach (Hyper a in s)
             {
                 float hh = a.hit(VR, ref p, ref n);
-                if (hh < h && inside(p, a))
+                if (hh > 0.5 && hh < h && inside(p, a))
                 {
                     h = hh; P = p; N = n;
                 }

@@ -83,6 +83,10 @@ namespace 座標変換3D
             sc = new Scene();
             sc.regist(lens, new Attri(), new Ball(new Point(0, 50, 0), 5));
             Assert.Equal(-1, sc.hit(Down(5, 0), ref P, ref N, ref hi));
+            sc = new Scene();
+            sc.regist(new Csgm(new Hyper(new Point(1, -1, 1), o, -225), Sphere(0, 35)), new Attri());
+            Assert.Equal(0, sc.hit(new Ray(new Point(15, 0, 0), new Point(-0.6f, -0.8f, 0)), ref P, ref N, ref hi));
+            Assert.Equal(35, Point.len(P), 3);
         }
 
         [Fact]
