@@ -119,16 +119,13 @@ namespace 座標変換3D
                         float a1, float a2, float a3)
         {
             /* 色の純成分の加重平均 */
-            float a = c1.R, b = c1.G, c = c1.B,
-                    d = c2.R, e = c2.G, f = c2.B,
-                    g = c3.R, h = c3.G, i = c3.B;
-            int aa = (int)(a * a1 + d * a2 + g * a3);
+            int aa = (int)(c1.R * a1 + c2.R * a2 + c3.R * a3);
             if (aa < 0) aa = 0;
             else if (aa > 255) aa = 255;
-            int bb = (int)(b * a1 + e * a2 + h * a3);
+            int bb = (int)(c1.G * a1 + c2.G * a2 + c3.G * a3);
             if (bb < 0) bb = 0;
             else if (bb > 255) bb = 255;
-            int cc = (int)(c * a1 + f * a2 + i * a3);
+            int cc = (int)(c1.B * a1 + c2.B * a2 + c3.B * a3);
             if (cc < 0) cc = 0;
             else if (cc > 255) cc = 255;
 
