@@ -46,15 +46,13 @@ namespace 座標変換3D
 
         public void regist(Csgm cs, Attri att, Ball bv)
         {
-            Csgm buf = new Csgm(cs, bv);
-            obj[n++] = new Obj(buf, att);
+            obj[n++] = new Obj(new Csgm(cs, bv), att);
         }
 
         public void regist(Csgm cs, Attri att)
         {
-            Csgm buf = new Csgm(cs, new Ball(
-                new Point(0, 0, 0), -1));
-            obj[n++] = new Obj(buf, att);
+            obj[n++] = new Obj(new Csgm(cs, new Ball(
+                new Point(0, 0, 0), -1)), att);
         }
 
         public Attri attri(int i, Point P, Point N)
